@@ -26,7 +26,8 @@ public class ActionsController : MonoBehaviour
 
 	void SearchPickableItems()
 	{
-			}
+		pickableItems = GetComponentsInChildren<PickableItem>(true);
+	}
 
 	/// <summary>
 	/// Deactivates the current action and activates the next; calling it on the last action throws

@@ -8,6 +8,11 @@ public enum Items
 	Item3
 }
 
+public enum OnDropAction
+{
+	None
+}
+
 /// <summary>
 /// Patient drop target that advances through dropItem in order, showing bpSprites[index] for each
 /// step.

@@ -1,5 +1,20 @@
 using UnityEngine;
 
+public enum MenuType
+{
+	GameMenu,
+	MainMenu
+}
+
+public enum MenuState
+{
+	Game,
+	MainMenu,
+	PauseGame,
+	WinMenu,
+	LooseMenu
+}
+
 /// <summary>
 /// Menu and audio state for a scene; the mute flag is stored in PlayerPrefs as 1 for on and 0 for
 /// muted.
