@@ -65,22 +65,21 @@ public class MusicPlayer : MonoBehaviour
 	{
 		if(canPlay)
 		{
-
-			switch(musicPlayerMode)
-			{
-				case MusicPlayerMode.NormalPlay:
-					NormalPlay();
-				break;
-				case MusicPlayerMode.RandomPlay:
-					RandomPlay();
-				break;
-			}
-
-			// A new track starts only when nothing is playing and the delay has run out; otherwise
-			// the delay restarts.
+			// A new track starts only when nothing is playing and the delay has run out; the mode
+			// then picks it. Otherwise the delay restarts.
 			if(!audioSource.isPlaying && !trackDelayStart)
 			{
-				PlayNewTrack(randomTrackID);
+				switch(musicPlayerMode)
+				{
+					case MusicPlayerMode.NormalPlay:
+						NormalPlay();
+						PlayNewTrack(lastTrackID);
+					break;
+					case MusicPlayerMode.RandomPlay:
+						RandomPlay();
+						PlayNewTrack(randomTrackID);
+					break;
+				}
 			}
 			else
 			{
