@@ -177,6 +177,7 @@ public class Menu : MonoBehaviour
 	// Button on click //
 	public void CloseGameMenu()
 	{
+		state = MenuState.Game;
 		Time.timeScale = 1.0f;
 		gameMenu.SetActive(false);
 		gameMenuButton.SetActive(true);
