@@ -64,7 +64,7 @@ public static class Example
 	/// </summary>
 	static GameObject Reachable(string name)
 	{
-		GameObject go = name == null ? null : GameObject.Find(name);
+		GameObject go = GameObject.Find(name);
 		return go && go.collider && go.collider.enabled ? go : null;
 	}
 
@@ -184,9 +184,11 @@ public static class Example
 		return names.Select(n => new Sprite { name = n }).ToArray();
 	}
 
+	static readonly Object[] sounds = Resources.LoadAll("Sounds");
+
 	static AudioClip Clip(string name)
 	{
-		return (AudioClip)Resources.LoadAll("Sounds").FirstOrDefault(c => c.name == name);
+		return (AudioClip)sounds.FirstOrDefault(c => c.name == name);
 	}
 
 	static AudioClip[] Clips(params string[] names)
