@@ -186,7 +186,10 @@ public static class Example
 
 	static readonly Object[] sounds = Resources.LoadAll("Sounds");
 
-	static AudioClip Clip(string name)
+	/// <summary>
+	/// A sound of Resources/Sounds by name, as the scene and the tests take it.
+	/// </summary>
+	public static AudioClip Clip(string name)
 	{
 		return (AudioClip)sounds.FirstOrDefault(c => c.name == name);
 	}

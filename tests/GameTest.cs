@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
 using UnityEngine;
 
 // The engine stand-in is one world: tests take turns.
@@ -43,10 +42,5 @@ public abstract class GameTest
 	protected static string Sprite(GameObject go)
 	{
 		return go.GetComponent<UI2DSprite>().sprite2D.name;
-	}
-
-	protected static AudioClip Clip(string name)
-	{
-		return (AudioClip)Resources.LoadAll("Sounds").First(c => c.name == name);
 	}
 }

@@ -19,7 +19,7 @@ public class SoundTests : GameTest
 	public void SoundsPlayByNameOrClip()
 	{
 		Assert.Contains("sound: click", Run("call SoundPlayer PlaySound click"));
-		Assert.Contains("sound: win", Run(() => Sound.PlaySound(Clip("win"))));
+		Assert.Contains("sound: win", Run(() => Sound.PlaySound(Example.Clip("win"))));
 	}
 
 	[Fact]
@@ -40,12 +40,12 @@ public class SoundTests : GameTest
 	[Fact]
 	public void LoopsPlayAtOnceOrAfterTheirDelay()
 	{
-		Sound.PlayLoopSound(Clip("xray"));
+		Sound.PlayLoopSound(Example.Clip("xray"));
 		Assert.True(Sound.loopSoundSource.isPlaying);
 		Assert.True(Sound.loopSoundSource.loop);
 
 		Sound.StopLoopSound();
-		Sound.PlayLoopSound(Clip("win"), 0.5f);
+		Sound.PlayLoopSound(Example.Clip("win"), 0.5f);
 		Run("wait 0.4");
 		Assert.False(Sound.loopSoundSource.isPlaying);
 		Run("wait 0.2");
@@ -56,12 +56,12 @@ public class SoundTests : GameTest
 	[Fact]
 	public void NamedAndDelayedLoopsStop()
 	{
-		Sound.PlayLoopSound(Clip("xray"), 0, "a");
+		Sound.PlayLoopSound(Example.Clip("xray"), 0, "a");
 		Assert.True(GameObject.Find("LoopSoundObject_a").audio.isPlaying);
 		Sound.StopLoopSound("a");
 		Assert.Null(GameObject.Find("LoopSoundObject_a"));
 
-		Sound.PlayLoopSound(Clip("win"), 0.5f);
+		Sound.PlayLoopSound(Example.Clip("win"), 0.5f);
 		Sound.StopLoopSound();
 		Run("wait 1");
 		Assert.False(Sound.loopSoundSource.isPlaying);
@@ -70,7 +70,7 @@ public class SoundTests : GameTest
 	[Fact]
 	public void LoopVolumeReachesNamedLoops()
 	{
-		Sound.PlayLoopSound(Clip("xray"), 0, "a");
+		Sound.PlayLoopSound(Example.Clip("xray"), 0, "a");
 		Sound.SetLoopVolume(0.2f);
 		Assert.Equal(0.2f, Sound.loopSoundSource.volume);
 		Assert.Equal(0.2f, GameObject.Find("LoopSoundObject_a").audio.volume);
