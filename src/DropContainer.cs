@@ -85,7 +85,7 @@ public class DropContainer : MonoBehaviour
 		DroppableItem itemObject = go.GetComponent<DroppableItem>();
 
 		// Cast drops
-		if(itemObject != null && dropItem[index] != Items.None)
+		if(itemObject != null && index < dropItem.Length && dropItem[index] != Items.None)
 		{
 			// Treatments are all correct
 			if(itemObject.item == dropItem[index])
@@ -129,7 +129,7 @@ public class DropContainer : MonoBehaviour
 	void OnClick()
 	{
 		// Action for wait action
-		if(dropItem[index] == Items.None)
+		if(index < dropItem.Length && dropItem[index] == Items.None)
 		{
 
 			// Play sound

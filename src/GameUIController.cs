@@ -236,8 +236,10 @@ public class GameUIController : MonoBehaviour
 	{
 		ResetGame();
 		currentDC.ResetLevel();
-		levels[currentIndex].SetActive(false);
-		hurtButtons[currentIndex].SetActive(false);
+		// A finished x-ray scan moves currentIndex to a patient, so the loaded level is currentDC's.
+		int level = System.Array.IndexOf(levels, currentDC.gameObject);
+		levels[level].SetActive(false);
+		hurtButtons[level].SetActive(false);
 		patient.SetActive(true);
 		SelectLevel.Instance.ShowLevelSelect();
 	}

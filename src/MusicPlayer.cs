@@ -101,8 +101,9 @@ public class MusicPlayer : MonoBehaviour
 		if(randomTrackID == lastTrackID)
 		{
 			randomTrackID = Random.Range(0, playlist.Length);
-			lastTrackID = randomTrackID;
 		}
+
+		lastTrackID = randomTrackID;
 	}
 
 	/// <summary>

@@ -129,6 +129,7 @@ public class SoundPlayer : MonoBehaviour
 						}
 					}
 					else
+					if(!loopObjectsList.ContainsKey(postfix))
 					{
 						CreateLoopObject(clip, postfix);
 					}
@@ -160,7 +161,6 @@ public class SoundPlayer : MonoBehaviour
 		go.audio.clip = sounds[clip.name];
 		go.audio.loop = true;
 		go.audio.Play();
-		// The same postfix used twice throws, since the key is already in the list.
 		loopObjectsList.Add(postfix, go);
 
 	}

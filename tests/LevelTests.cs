@@ -101,6 +101,16 @@ public class LevelTests : GameTest
 	}
 
 	[Fact]
+	public void AFinishedLevelLeftReachableIgnoresMoreTapsAndDrops()
+	{
+		UI.levels[0].GetComponent<DropContainer>().disableColliderAfterAction = false;
+		Run("call GameUI LoadLevel1", "click Pick1", "call Actions NextAction", "click Pick2", "drag 1 Level1", "drag 1 Level1");
+		string output = Run("call Actions NextAction", "click Pick3", "drag 1 Level1", "click Level1");
+		Assert.DoesNotContain("error", output);
+		Assert.Equal("Level1_2", Sprite(UI.levels[0]));
+	}
+
+	[Fact]
 	public void ClosingALevelReturnsToLevelSelect()
 	{
 		Run("call GameUI LoadLevel1", "call GameUI CloseLevel");
@@ -108,6 +118,18 @@ public class LevelTests : GameTest
 		Assert.False(UI.hurtButtons[0].activeSelf);
 		Assert.True(UI.patient.activeSelf);
 		Assert.True(UI.bed.activeSelf);
+
+		// After a scan has picked another patient, the loaded level is still the one closed.
+		Run("call GameUI LoadLevel2");
+		do
+		{
+			Run("call GameUI ResetGame", "call GameUI OpenXRay", "call GameUI ToggleStartXray", "wait 2");
+		}
+		while(UI.currentIndex == 1);
+		Run("call GameUI CloseLevel");
+		Assert.False(UI.levels[1].activeSelf);
+		Assert.False(UI.hurtButtons[1].activeSelf);
+		Assert.True(UI.hurtButtons[2].activeSelf);
 	}
 
 	[Fact]

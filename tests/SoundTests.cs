@@ -58,6 +58,7 @@ public class SoundTests : GameTest
 	{
 		Sound.PlayLoopSound(Example.Clip("xray"), 0, "a");
 		Assert.True(GameObject.Find("LoopSoundObject_a").audio.isPlaying);
+		Assert.DoesNotContain("error", Run("call SoundPlayer PlayLoopSound xray 0 a"));
 		Sound.StopLoopSound("a");
 		Assert.Null(GameObject.Find("LoopSoundObject_a"));
 
