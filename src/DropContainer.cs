@@ -40,7 +40,7 @@ public class DropContainer : MonoBehaviour
 
 	bool showMenu;
 	bool endGame;
-	float winTImer = 2.0f;
+	float winTimer = 2.0f;
 
 	void Start()
 	{
@@ -49,18 +49,18 @@ public class DropContainer : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Counts winTImer down from 2 seconds once showMenu is set, then shows the win menu or closes
+	/// Counts winTimer down from 2 seconds once showMenu is set, then shows the win menu or closes
 	/// the level depending on endGame.
 	/// </summary>
 	void Update()
 	{
 		if(showMenu)
 		{
-			winTImer -= Time.deltaTime;
-			if(winTImer <= 0)
+			winTimer -= Time.deltaTime;
+			if(winTimer <= 0)
 			{
 				// Reset so the next countdown again lasts 2 seconds.
-				winTImer = 2;
+				winTimer = 2;
 				showMenu = false;
 
 				if(endGame)

@@ -56,7 +56,7 @@ public class GameUIController : MonoBehaviour
 
 	bool endGame;
 
-	float winTImer = 2.0f;
+	float winTimer = 2.0f;
 
 	public bool canShowColors;
 
@@ -90,10 +90,10 @@ public class GameUIController : MonoBehaviour
 	{
 		if(endGame)
 		{
-			winTImer -= Time.deltaTime;
-			if(winTImer <= 0)
+			winTimer -= Time.deltaTime;
+			if(winTimer <= 0)
 			{
-				winTImer = 2.0f;
+				winTimer = 2.0f;
 				endGame = false;
 				ShowWinMenu();
 			}

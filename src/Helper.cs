@@ -11,8 +11,8 @@ public static class Helper
 	{
 		int secondsCount = (int)seconds % 60;
 		int minutesCount = (int)seconds /60;
-		float miliseconds = seconds - (int)seconds;
+		float milliseconds = seconds - (int)seconds;
 
-		return string.Format(format, minutesCount, secondsCount, miliseconds);
+		return string.Format(format, minutesCount, secondsCount, milliseconds);
 	}
 }
