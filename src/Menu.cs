@@ -72,7 +72,7 @@ public class Menu : MonoBehaviour
 			state = MenuState.MainMenu;
 		}
 
-		Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 	}
 
 
