@@ -7,15 +7,15 @@ public class PlaySound : MonoBehaviour
 {
 	public AudioClip[] sounds;
 
-	SoundPlayer ac;
+	SoundPlayer soundPlayer;
 	bool played;
 	public bool playOneTime = true;
 
 	void Start () 
 	{
-		ac = SoundPlayer.Instance;
+		soundPlayer = SoundPlayer.Instance;
 		
-		if(!ac)
+		if(!soundPlayer)
 		{
 			Debug.LogError("Audio controller not instantiated!");
 		}
@@ -31,11 +31,11 @@ public class PlaySound : MonoBehaviour
 
 	void PlaySounds()
 	{
-		if(sounds.Length > 0 && ac)
+		if(sounds.Length > 0 && soundPlayer)
 		{
 			foreach(AudioClip clip in sounds)
 			{
-				ac.PlaySound(clip.name);
+				soundPlayer.PlaySound(clip.name);
 			}
 
 		}
