@@ -33,7 +33,7 @@ public class GameUIController : MonoBehaviour
 	public AudioClip xraySound;
 	public AudioClip winSound;
 
-	GameController gc;
+	GameController gameController;
 
 	float xrayTimeTmp;
 
@@ -73,7 +73,7 @@ public class GameUIController : MonoBehaviour
 
 	void Start () 
 	{
-		gc = GameController.Instance;
+		gameController = GameController.Instance;
 	}
 
 	void Update()
